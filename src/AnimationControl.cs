@@ -1,0 +1,15 @@
+/// <summary>
+/// Names of the camera motor states.
+/// </summary>
+public enum CameraMotor
+{
+	On,
+	Off,
+}
+
+public enum WhichObject
+{
+	Player,
+	Ball,
+	Racket,
+}
