@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Names of the camera motor states.
 /// </summary>
@@ -12,4 +14,8 @@ public enum WhichObject
 	Player,
 	Ball,
 	Racket,
+}
+
+public class AnimationControl : MonoBehaviour
+{
 }

@@ -4,11 +4,10 @@ using System.Collections.Generic;
 using RalsaZa.Core;
 using MelbeNor;
 using MelbeNor.Controls;
-using MelbeNor.Analytics;
 using MelbeNor.Language;
-using MelbeNor.Record;
 using MelbeNor.UI.Engines;
 using RalsaZa;
+using Delegates = RalsaZa.Delegates;
 using RalsaZa.FiniteStateMachine;
 using MelbeNor.Metadata;
 

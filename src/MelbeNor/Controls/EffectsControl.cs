@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace MelbeNor.Controls
+{
+	public class EffectsControl : MonoBehaviour
+	{
+	}
+}
