@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using MelbeNor.Metadata;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +33,16 @@ public class JobTests
 		return m_Scene.MoveButtons().First(move => move.name == name);
 	}
 
+	private string[] Shown()
+	{
+		return m_Scene.Panels.Where(panel => panel.Value.activeSelf).Select(panel => panel.Key).ToArray();
+	}
+
+	private string[] Handlers()
+	{
+		return m_Scene.MoveButtons().Select(move => move.GetComponent<UIButtonMessage>().functionName).Distinct().ToArray();
+	}
+
 	private bool[] Enabled()
 	{
 		return m_Scene.MoveButtons().Select(move => move.GetComponent<UIButton>().isEnabled).ToArray();
@@ -59,5 +70,76 @@ public class JobTests
 		Assert.Contains("event ActionButtonPressedEvent BackHandOneHandedFlat", Run());
 		Assert.Equal(new bool[] { true, true, false, true, true, true }, Enabled());
 		Assert.Equal("Flat Backhand", m_Scene.VerticalLabel.text);
+	}
+
+	[Fact]
+	public void Job3_LockedMoveOpensTheStoreFromAnyScreen()
+	{
+		Run("click LanguageButton");
+		Move("3|BackHandSlice").SendMessage("OnClick", null);
+
+		string[] printed = Run();
+		Assert.Contains("event LockedActionButtonPressedEvent 3|BackHandSlice", printed);
+		Assert.Contains("event MainMenuStateEvent", printed);
+		Assert.Equal(new string[] { "IAPPanel" }, Shown());
+	}
+
+	[Theory]
+	[InlineData("PurchaseButton")]
+	[InlineData("RestoreButton")]
+	public void Job4_StoreUnlocksOnlyWhatIsPaid(string button)
+	{
+		Assert.Contains("event " + button + "PressedEvent", Run("click IAPButton", "click " + button));
+		Assert.Equal(new string[] { "ActionButtonPressed", "LockedActionButtonPressed" }, Handlers());
+		Assert.False(m_Scene.BusyIcon.activeSelf);
+		Assert.True(m_Scene.Buttons["PurchaseButton"].GetComponent<UIButton>().isEnabled);
+		Assert.True(m_Scene.Buttons["RestoreButton"].GetComponent<UIButton>().isEnabled);
+
+		AppStore.Grant(MetaDataController.Instance.GetData("BackHandSlice").AndroidIAPID);
+		try
+		{
+			Run("click " + button);
+			Assert.Equal(new string[] { "ActionButtonPressed" }, Handlers());
+		}
+		finally
+		{
+			AppStore.Grant();
+		}
+	}
+
+	[Fact]
+	public void Job5_FrenchRelabelsAndLaysOutTheList()
+	{
+		m_Scene.Moves.transform.localPosition = new Vector3(0f, 40f, 0f);
+		Run("click LanguageButton", "click FrenchButton");
+
+		Assert.Equal(new string[] { "Service à plat", "Coup droit plat", "Revers à une main à plat", "Revers coupé", "Coup droit lifté", "Volée de coup droit" },
+			m_Scene.MoveButtons().Select(move => move.GetComponentInChildren<UILabel>().text));
+		Assert.Equal(new float[] { 55f, 55f, 110f, 55f, 55f, 110f }, m_Scene.MoveButtons().Select(move => ((BoxCollider)move.collider).size.y));
+		Assert.Equal(110f, Move("2|BackHandOneHandedFlat").GetComponentInChildren<UISprite>().transform.localScale.y);
+		Assert.Equal(new float[] { 0f, -55f, -110f, -220f, -275f, -330f }, m_Scene.MoveButtons().Select(move => move.transform.localPosition.y));
+		Assert.Equal(Vector3.zero, m_Scene.Moves.transform.localPosition);
+		Assert.Equal("Revers à une main à plat", m_Scene.VerticalLabel.text);
+
+		Move("2|BackHandOneHandedFlat").SendMessage("OnPress", false);
+		Assert.Equal(-110f, Move("2|BackHandOneHandedFlat").transform.localPosition.y);
+	}
+
+	[Fact]
+	public void Job8_MenuScreensOpenAndGoBack()
+	{
+		foreach (string screen in new string[] { "Credits", "Language", "Links", "IAP", "Instructions" })
+		{
+			Run("click " + screen + "Button");
+			Assert.Equal(new string[] { screen + "Panel" }, Shown());
+			Run("click " + screen + "BackButton");
+			Assert.Equal(new string[] { "MainMenuPanel" }, Shown());
+		}
+	}
+
+	[Fact]
+	public void MetaData_AKeyItDoesNotHoldHasNoName()
+	{
+		Assert.Equal(string.Empty, MetaDataController.Instance.GetLocalizedName("NoSuchMove"));
 	}
 }
