@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -141,5 +142,71 @@ public class JobTests
 	public void MetaData_AKeyItDoesNotHoldHasNoName()
 	{
 		Assert.Equal(string.Empty, MetaDataController.Instance.GetLocalizedName("NoSuchMove"));
+	}
+
+	[Fact]
+	public void Job2_ChoosingAFreeMoveSelectsOnlyIt()
+	{
+		Assert.Contains("event ActionButtonPressedEvent ForeHandFlat", Run("click TrainButton", "click ShowActionPanel", "click 1|ForeHandFlat"));
+		Assert.Equal(new bool[] { true, false, true, true, true, true }, Enabled());
+		Assert.Equal("Flat Forehand", m_Scene.VerticalLabel.text);
+	}
+
+	[Fact]
+	public void Job6_CameraPresetsStayMarkedUntilASwipeAlongTheirAxis()
+	{
+		string[] presets = { "High", "Mid", "Low", "North", "South", "East", "West" };
+		Func<bool[]> enabled = () => presets.Select(preset => m_Scene.Buttons["CameraPanel" + preset].GetComponent<UIButton>().isEnabled).ToArray();
+
+		string[] printed = Run("click TrainButton", "click ShowCameraPanel", "click CameraPanelHigh", "click CameraPanelNorth");
+		Assert.Contains("event CameraPanelHighPressedEvent", printed);
+		Assert.Contains("event CameraPanelNorthPressedEvent", printed);
+		Assert.Equal(new bool[] { false, true, true, false, true, true, true }, enabled());
+		Run("drag 4 0");
+		Assert.Equal(new bool[] { false, true, true, true, true, true, true }, enabled());
+		Run("click CameraPanelEast", "drag 0 4");
+		Assert.Equal(new bool[] { true, true, true, true, true, false, true }, enabled());
+	}
+
+	[Fact]
+	public void Job7_TransportIsIgnoredWhileTheCameraFades()
+	{
+		string[] clicks = { "click PlayButton", "click PauseButton", "click SlowMoButton", "click StepButton", "click RewindButton" };
+		Run("click TrainButton", "frames 59");
+		Assert.DoesNotContain(Run(clicks), line => line.EndsWith("ButtonPressedEvent") && !line.Contains("Train"));
+
+		Run("frames 2");
+		string[] printed = Run(clicks);
+		Assert.All(new string[] { "Play", "Pause", "SlowMo", "Step", "Rewind" }, button => Assert.Contains("event " + button + "ButtonPressedEvent", printed));
+	}
+
+	[Fact]
+	public void Job8_SceneControlsShowAndHide()
+	{
+		string[] scene = { "SmallCameraPanel", "SmallActionsPanel", "PlayButtonsPanel" };
+		Assert.Contains("event SceneStateEvent", Run("click TrainButton"));
+		Assert.Equal(scene, Shown());
+		Assert.True(m_Scene.Buttons["MainMenuButton"].activeSelf);
+
+		Run("click ShowCameraPanel", "click ShowActionPanel");
+		Assert.Equal(new string[] { "SmallCameraPanel", "MainCameraPanel", "SmallActionsPanel", "MainActionsPanel", "PlayButtonsPanel" }, Shown());
+		Run("click CameraPanelCross", "click ShowActionPanel");
+		Assert.Equal(scene, Shown());
+
+		Run("click ShowCameraPanel", "click ShowActionPanel");
+		Assert.Contains("event MainMenuStateEvent", Run("click MainMenuButton"));
+		Assert.Equal(new string[] { "MainMenuPanel" }, Shown());
+		Assert.False(m_Scene.Buttons["MainMenuButton"].activeSelf);
+	}
+
+	[Fact]
+	public void Job9_RelaysRaiseTheirEvents()
+	{
+		string[] printed = Run("click DeviceButton", "click LinksButton", "click MelbeNorSiteButton", "click MelbeNorFBButton", "click ZenverixSiteButton",
+			"click LinksBackButton", "click TrainButton", "click ShowInfoButton", "click ShowTipsButton",
+			"click GripsOpenButton", "click GripsCloseButton", "click GripButton", "drag 3 0");
+		Assert.All(new string[] { "DeviceButtonPressedEvent", "MelbeNorSiteButtonPressedEvent", "MelbeNorFBButtonPressedEvent", "ZenverixSiteButtonPressedEvent",
+			"ShowInfoButtonPressedEvent", "ShowTipsButtonPressedEvent", "GripsOpenButtonPressedEvent", "GripsCloseButtonPressedEvent",
+			"GripButtonPressedEvent GripButton", "FallthroughDragEvent 3 0" }, line => Assert.Contains("event " + line, printed));
 	}
 }

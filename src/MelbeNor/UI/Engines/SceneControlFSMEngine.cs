@@ -53,6 +53,10 @@ namespace MelbeNor.UI.Engines
 			m_SmallActionsPanel = smallActionsPanel;
 			m_PlayButtonsPanel = playButtonsPanel;
 			m_MainMenuButton = mainMenuButton;
+
+			controller.ShowCameraPanelPressedEvent += () => { m_MainCameraPanel.gameObject.SetActive(true); };
+			controller.CameraPanelCrossPressedEvent += () => { m_MainCameraPanel.gameObject.SetActive(false); };
+			controller.ShowActionPanelPressedEvent += () => { m_MainActionsPanel.gameObject.SetActive(!m_MainActionsPanel.gameObject.activeSelf); };
 		}
 
 		public override void Enter()
