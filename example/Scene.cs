@@ -54,6 +54,8 @@ public class Scene
 	public readonly UIDraggablePanel Moves;
 	public readonly CameraFade Fade;
 	public readonly GameObject BusyIcon;
+	public readonly UILabel BumpLabel;
+	public readonly Animation Animation;
 	private readonly TextWriter m_Out;
 
 	public static void Main()
@@ -113,6 +115,13 @@ public class Scene
 		Set("m_ActionsTable", Table);
 		Fade = Make("CameraFade", root.transform).AddComponent<CameraFade>();
 		Set("m_CameraFade", Fade);
+		BumpLabel = Make("BumpLabel", Panels["MainActionsPanel"].transform).AddComponent<UILabel>();
+		BumpLabel.gameObject.AddComponent<UILabelDynamicBump>();
+		GameObject player = Make("Player", root.transform);
+		Animation = player.AddComponent<Animation>();
+		Animation.AddClip(new AnimationClip(), "Forehand");
+		Animation.AddClip(new AnimationClip(), "Backhand");
+		player.AddComponent<AnimationSpeedControl>();
 		Set("m_ActionButtonPrefab", MovePrefab());
 		foreach (KeyValuePair<string, Color> colour in Colours)
 		{
@@ -217,6 +226,8 @@ public class Scene
 			.Select(name => name.Substring(11) + " " + Buttons[name].GetComponent<UIButton>().isEnabled)));
 		m_Out.WriteLine("busy icon: " + BusyIcon.activeInHierarchy + ", fading: " + Fade.IsFading
 			+ ", moves panel y: " + Number(Moves.transform.localPosition.y) + ", language: " + LanguageController.Instance.Language);
+		m_Out.WriteLine("bump label z: " + Number(BumpLabel.transform.localPosition.z) + ", animation speeds: "
+			+ string.Join(" ", Animation.Cast<AnimationState>().Select(state => Number(state.speed))));
 	}
 
 	private static string Name(Color colour)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using MelbeNor.Language;
 using MelbeNor.Metadata;
 using Xunit;
 
@@ -208,5 +209,36 @@ public class JobTests
 		Assert.All(new string[] { "DeviceButtonPressedEvent", "MelbeNorSiteButtonPressedEvent", "MelbeNorFBButtonPressedEvent", "ZenverixSiteButtonPressedEvent",
 			"ShowInfoButtonPressedEvent", "ShowTipsButtonPressedEvent", "GripsOpenButtonPressedEvent", "GripsCloseButtonPressedEvent",
 			"GripButtonPressedEvent GripButton", "FallthroughDragEvent 3 0" }, line => Assert.Contains("event " + line, printed));
+	}
+
+	[Fact]
+	public void Job10_BumpLabelComesForwardAfterStartAndAfterADrag()
+	{
+		Run("click TrainButton", "click ShowActionPanel", "frames 2");
+		Assert.Equal(0f, m_Scene.BumpLabel.transform.localPosition.z);
+		Run("frames 1");
+		Assert.Equal(-1f, m_Scene.BumpLabel.transform.localPosition.z);
+
+		m_Scene.BumpLabel.transform.localPosition = Vector3.zero;
+		Run("scroll");
+		Assert.Equal(0f, m_Scene.BumpLabel.transform.localPosition.z);
+		Run("frames 1");
+		Assert.Equal(-1f, m_Scene.BumpLabel.transform.localPosition.z);
+	}
+
+	[Fact]
+	public void Job11_EveryAnimationRunsAtAQuarterSpeed()
+	{
+		m_Scene.Animation.AddClip(new AnimationClip(), "Volley");
+		Run("frames 1");
+		Assert.Equal(new float[] { 0.25f, 0.25f, 0.25f }, m_Scene.Animation.Cast<AnimationState>().Select(state => state.speed));
+	}
+
+	[Fact]
+	public void Job12_ADestroyedControllerNoLongerHearsTheLanguage()
+	{
+		UnityEngine.Object.Destroy(m_Scene.Controller.gameObject);
+		LanguageController.Instance.SetLanguage(LanguageType.French);
+		Assert.Equal("Flat Serve", Move("0|ServeFlat").GetComponentInChildren<UILabel>().text);
 	}
 }
