@@ -58,7 +58,7 @@ public class UIPanel : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
-	public Color hover = new Color(0.88f, 0.78f, 0.59f);
+	public Color hover;
 	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f);
 	private Color m_DefaultColor;
 	private bool m_DefaultSet = false;
