@@ -13,12 +13,25 @@ public class UILabelDynamicBump : MonoBehaviour
 	{
 		m_DragPanel = (UIDraggablePanel)GameObject.FindObjectOfType(typeof(UIDraggablePanel));
 
-		m_DragPanel.onDragFinished += () => { StartCoroutine(WaitAndBump()); }; 
+		m_DragPanel.onDragFinished += DragFinished;
 
 		// Waits two frames before bumping, giving the layout time to settle first.
 		yield return null;
 		yield return null;
 		Bump();
+	}
+
+	private void DragFinished()
+	{
+		StartCoroutine(WaitAndBump());
+	}
+
+	private void OnDestroy()
+	{
+		if (m_DragPanel != null)
+		{
+			m_DragPanel.onDragFinished -= DragFinished;
+		}
 	}
 
 	/// <summary>

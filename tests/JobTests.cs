@@ -224,6 +224,11 @@ public class JobTests
 		Assert.Equal(0f, m_Scene.BumpLabel.transform.localPosition.z);
 		Run("frames 1");
 		Assert.Equal(-1f, m_Scene.BumpLabel.transform.localPosition.z);
+
+		UnityEngine.Object.Destroy(m_Scene.BumpLabel.gameObject);
+		m_Scene.BumpLabel.transform.localPosition = Vector3.zero;
+		Run("scroll", "frames 1");
+		Assert.Equal(0f, m_Scene.BumpLabel.transform.localPosition.z);
 	}
 
 	[Fact]
