@@ -306,9 +306,9 @@ namespace MelbeNor.UI
 			                              m_InfoDraggablePanel);
 
 			// Pushes the vertical label forward in z so it draws in front of the panels behind it.
-			Vector3 temp = m_VerticalLabel.transform.localPosition;
-			temp.z = -0.5f;
-			m_VerticalLabel.transform.localPosition = temp;
+			Vector3 position = m_VerticalLabel.transform.localPosition;
+			position.z = -0.5f;
+			m_VerticalLabel.transform.localPosition = position;
 
 			string[] keys = MetaDataController.Instance.GetOrderedDataKeys();
 			for (int i = 0; i < keys.Length; ++i)
@@ -376,7 +376,7 @@ namespace MelbeNor.UI
 
 			// Ends as the key of the disabled button, which is the current move; stays empty if
 			// none is disabled.
-			string s = string.Empty;
+			string currentKey = string.Empty;
 			
 			foreach (KeyValuePair<string, UIButton> pair in m_ActionListButtons)
 			{
@@ -393,7 +393,7 @@ namespace MelbeNor.UI
 
 				if (!button.isEnabled)
 				{
-					s = pair.Key;
+					currentKey = pair.Key;
 				}
 			}
 
@@ -409,7 +409,7 @@ namespace MelbeNor.UI
 				offset.ResetmPos();
 			}
 
-			m_VerticalLabel.text = MetaDataController.Instance.GetLocalizedName(s);
+			m_VerticalLabel.text = MetaDataController.Instance.GetLocalizedName(currentKey);
 		}
 
 		private void Start()
@@ -676,21 +676,21 @@ namespace MelbeNor.UI
 		/// </summary>
 		private void ActionButtonPressed(GameObject go)
 		{
-			string[] data = go.name.Split('|');
+			string[] nameParts = go.name.Split('|');
 
 			if (ActionButtonPressedEvent != null)
 			{
-				ActionButtonPressedEvent.Invoke(data[data.Length - 1]);
+				ActionButtonPressedEvent.Invoke(nameParts[nameParts.Length - 1]);
 			}
 
-			foreach (KeyValuePair<string, UIButton> temp in m_ActionListButtons)
+			foreach (KeyValuePair<string, UIButton> pair in m_ActionListButtons)
 			{
 				// Disables only the chosen move's button, marking it as current and stopping it
 				// being chosen again.
-				temp.Value.isEnabled = (data[data.Length - 1] != temp.Key);
+				pair.Value.isEnabled = (nameParts[nameParts.Length - 1] != pair.Key);
 			}
 
-			m_VerticalLabel.text = MetaDataController.Instance.GetLocalizedName(data[data.Length - 1]);
+			m_VerticalLabel.text = MetaDataController.Instance.GetLocalizedName(nameParts[nameParts.Length - 1]);
 		}
 		
 		private void LockedActionButtonPressed(GameObject go)
