@@ -389,9 +389,7 @@ namespace MelbeNor.UI
 				BoxCollider collider = (BoxCollider)pair.Value.collider;
 				collider.size = new Vector3(m_ActionButtonWidth, m_ActionButtonLineHeight * label.relativeSize.y, 0);
 				
-				UIButton button = pair.Value.GetComponent<UIButton>();
-
-				if (!button.isEnabled)
+				if (!pair.Value.isEnabled)
 				{
 					currentKey = pair.Key;
 				}
